@@ -101,6 +101,18 @@ public class JobTests
 	}
 
 	[Fact]
+	public void SwitchAndSetActiveShowAHiddenWindowAgain()
+	{
+		Load("Home");
+		string said = Play("click Switch");
+		Assert.Contains("menuWindow hidden", said);
+		Assert.Contains("carMenuWindow shown", said);
+		Assert.Contains("menuWindow shown", Play("click SetActive"));
+		Assert.Contains("menuWindow hidden", Play("click SetNotActive"));
+		Assert.Contains("menuWindow shown", Play("click SetActive"));
+	}
+
+	[Fact]
 	public void StartGameLoadsTheCarsSceneOnlyWhenTheCarSuitsTheLevel()
 	{
 		Load("Home");

@@ -74,6 +74,11 @@ public class MainMenuButtons : MonoBehaviour {
 	{
 		buttonClick = GameObject.Find(_buttonClick).GetComponent<AudioSource> ();
 		bgSound = GameObject.Find(_bgSound).GetComponent<AudioSource> ();
+		// Looked up once, while every window is still active: GameObject.Find returns only active
+		// objects.
+		windowOwned = GameObject.Find(_windowOwned);
+		otherWindow = GameObject.Find(_otherWindow);
+		loadingWindow = GameObject.Find(_loadingWindow);
 		sendEvent("Main Screen");	
 		
 		if (btns == HomeUIBtn.Sound) 
@@ -169,11 +174,6 @@ public class MainMenuButtons : MonoBehaviour {
 	void ActionUp()
 	{
 		
-		
-		// GameObject.Find only returns active objects, so an inactive window comes back null here.
-		windowOwned = GameObject.Find(_windowOwned);
-		otherWindow = GameObject.Find(_otherWindow);
-		loadingWindow = GameObject.Find(_loadingWindow);
 		
 		switch(btns)
 		{		
