@@ -142,6 +142,62 @@ public class JobTests
 	}
 
 	[Fact]
+	public void LeaderBoardSignsInOnceReportsTheXpAndShowsTheBoardUnlessTheSignInFails()
+	{
+		Load("Home");
+		string said = Play("pref userXp 120", "click LeaderBoard");
+		Assert.Contains("Signed in", said);
+		Assert.True(said.IndexOf("Score 120 reported to LEADERBOARD_ID") < said.IndexOf("Leaderboard LEADERBOARD_ID shown"));
+		Assert.True(LBAndAchScript.isSignedIn);
+		said = Play("click LeaderBoard");
+		Assert.DoesNotContain("Signed in", said);
+		Assert.Contains("Leaderboard LEADERBOARD_ID shown", said);
+
+		LBAndAchScript.isSignedIn = false;
+		GooglePlayGames.PlayGamesPlatform.signInFails = true;
+		said = Play("click LeaderBoard");
+		Assert.Contains("Sign-in failed", said);
+		Assert.DoesNotContain("reported", said);
+		Assert.DoesNotContain("shown", said);
+		Assert.False(LBAndAchScript.isSignedIn);
+	}
+
+	[Fact]
+	public void AchivementsSignsInAndShowsTheAchievements()
+	{
+		Load("Home");
+		string said = Play("click Achivements");
+		Assert.Contains("Signed in", said);
+		Assert.Contains("Achievements shown", said);
+		Assert.True(LBAndAchScript.isSignedIn);
+	}
+
+	[Fact]
+	public void UpdateLeaderBoardReportsTheXpWhenSignedIn()
+	{
+		Load("Home");
+		Assert.DoesNotContain("reported", Play("pref userXp 75", "send LBAndAchScript updateLeaderBoard"));
+		LBAndAchScript.isSignedIn = true;
+		Assert.Contains("Score 75 reported to LEADERBOARD_ID", Play("send LBAndAchScript updateLeaderBoard"));
+	}
+
+	[Fact]
+	public void UnlockAchivementUnlocksEachRankTheLevelHasReachedWhenSignedIn()
+	{
+		Load("Home");
+		string[] Unlocked(int level) => Play("pref level " + level, "send LBAndAchScript unlockAchivement")
+			.Split(Environment.NewLine).Where(l => l.StartsWith("Progress 100 reported for "))
+			.Select(l => l.Substring("Progress 100 reported for ".Length)).ToArray();
+		Assert.Empty(Unlocked(35));
+		LBAndAchScript.isSignedIn = true;
+		Assert.Equal(new[] { LBAndAchScript.Newbie }, Unlocked(4));
+		Assert.Equal(new[] { LBAndAchScript.Newbie, LBAndAchScript.Novice }, Unlocked(5));
+		Assert.Equal(new[] { LBAndAchScript.Newbie, LBAndAchScript.Novice, LBAndAchScript.Rookie,
+			LBAndAchScript.Skilled, LBAndAchScript.Proficient, LBAndAchScript.Experienced,
+			LBAndAchScript.Advanced, LBAndAchScript.Expert }, Unlocked(35));
+	}
+
+	[Fact]
 	public void TheBackKeyQuits()
 	{
 		Load("Home");

@@ -28,13 +28,30 @@ public class LBAndAchScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
+		GooglePlayGames.PlayGamesPlatform.Activate();
 	}
 	
 	public static void updateLeaderBoard()
 	{
+		if(isSignedIn)
+		{
+			Social.ReportScore(PlayerPrefs.GetInt(GC.UserXp,0), leaderBoardKey, (bool success) => {});
+		}
 	}	
+	/// <summary>
+	/// Unlocks each rank the level has reached: Newbie from level 0, then one more every five
+	/// levels.
+	/// </summary>
 	public static void unlockAchivement()
 	{
-
+		if(isSignedIn)
+		{
+			string[] ranks = {Newbie, Novice, Rookie, Skilled, Proficient, Experienced, Advanced, Expert};
+			int level = PlayerPrefs.GetInt(GC.Level,0);
+			for(int i = 0; i < ranks.Length && level >= i * 5; i++)
+			{
+				Social.ReportProgress(ranks[i], 100, (bool success) => {});
+			}
+		}
 	}
 }
