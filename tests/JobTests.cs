@@ -163,10 +163,16 @@ public class JobTests
 	}
 
 	[Fact]
-	public void AchivementsSignsInAndShowsTheAchievements()
+	public void AchivementsSignsInAndShowsTheAchievementsUnlessTheSignInFails()
 	{
 		Load("Home");
+		GooglePlayGames.PlayGamesPlatform.signInFails = true;
 		string said = Play("click Achivements");
+		Assert.DoesNotContain("Achievements shown", said);
+		Assert.False(LBAndAchScript.isSignedIn);
+
+		GooglePlayGames.PlayGamesPlatform.signInFails = false;
+		said = Play("click Achivements");
 		Assert.Contains("Signed in", said);
 		Assert.Contains("Achievements shown", said);
 		Assert.True(LBAndAchScript.isSignedIn);

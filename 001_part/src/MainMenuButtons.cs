@@ -310,8 +310,12 @@ public class MainMenuButtons : MonoBehaviour {
 				}
 				else
 					Social.localUser.Authenticate ((bool success) => {							
-						Social.ShowAchievementsUI();
+						// A failed sign-in shows nothing and leaves isSignedIn false.
+						if (success)
+						{
+							Social.ShowAchievementsUI();
 							LBAndAchScript.isSignedIn = true;		
+						}
 					});
 				
 					
