@@ -185,17 +185,16 @@ public class MainMenuButtons : MonoBehaviour {
 				break;
 			
 			case HomeUIBtn.Sound:
-				int _val = PlayerPrefs.GetInt(GC.Sound,1);
-				if(_val == 1)
+				if(PlayerPrefs.GetInt(GC.Sound,1) == 1)
 				{
-					PlayerPrefs.SetInt("sound",0);
+					PlayerPrefs.SetInt(GC.Sound,0);
 					bgSound.Stop();
 					guiTexture.texture = selectr_texture;	
 					is_sound_enabled = false;
 				}
 				else
 				{
-					PlayerPrefs.SetInt("sound",1);
+					PlayerPrefs.SetInt(GC.Sound,1);
 					bgSound.Play();
 					guiTexture.texture = normal_texture;	
 					is_sound_enabled = true;
@@ -239,31 +238,31 @@ public class MainMenuButtons : MonoBehaviour {
 				// Level gates the car: below 10 any car; 10 to 22 needs car 1 or higher; above 22
 				// needs car 2 or higher. Level 15 with car 0 shows "Stage 2 Car" instead of
 				// loading.
-				int g_level = PlayerPrefs.GetInt(GC.Level,0);
+				int level = PlayerPrefs.GetInt(GC.Level,0);
 				int car = PlayerPrefs.GetInt(GC.CurrentCar,0);
 				
-				if(g_level > 22 && car > 1)
+				if(level > 22 && car > 1)
 				{
 					showLoading();
 					// Scene name follows the car index, e.g. car 2 loads "Game2".
 					Application.LoadLevel("Game"+PlayerPrefs.GetInt(GC.CurrentCar));
 				}
-				else if(g_level  > 22 && car <= 1)
+				else if(level  > 22 && car <= 1)
 				{
 					_infoText.text = "Stage 3 Car";
 					slideInMenu(true);
 				}
-				else if(g_level  >= 10 && g_level <= 22 && car >= 1)
+				else if(level  >= 10 && level <= 22 && car >= 1)
 				{
 					showLoading();
 					Application.LoadLevel("Game"+PlayerPrefs.GetInt(GC.CurrentCar));
 				}
-				else if(g_level  >= 10 && g_level <= 22 && car < 1)
+				else if(level  >= 10 && level <= 22 && car < 1)
 				{
 					_infoText.text = "Stage 2 Car";
 					slideInMenu(true);
 				}
-				else if(g_level < 10)
+				else if(level < 10)
 				{
 					showLoading();
 					Application.LoadLevel("Game"+PlayerPrefs.GetInt(GC.CurrentCar));
