@@ -30,23 +30,23 @@ public class AdmobTestUI : MonoBehaviour {
 		if (!isEnable) {
 			return;		
 		}		
-		BannerAd 배너 = AdmobManager.Prepare< BannerAd>("Banner_1") ;
+		BannerAd banner = AdmobManager.Prepare< BannerAd>("Banner_1") ;
 		
-		배너.AdUnitId = "ca-app-pub-0000000000000000/BANNER_AD_UNIT_ID";
-		배너.BannerType = EBannerAdType.Banner320x50 ;
+		banner.AdUnitId = "ca-app-pub-0000000000000000/BANNER_AD_UNIT_ID";
+		banner.BannerType = EBannerAdType.Banner320x50 ;
 		
 		 
-		배너.Orientation = EOrientation.Horizontal ;
-		배너.AnimInType = EAnimationInType.FadeIn;
-		배너.AnimOutType = EAnimationOutType.No ;
+		banner.Orientation = EOrientation.Horizontal ;
+		banner.AnimInType = EAnimationInType.FadeIn;
+		banner.AnimOutType = EAnimationOutType.No ;
 		 
-		배너.SetPosition( EPosition.Center , EPosition.Bottom) ;
+		banner.SetPosition( EPosition.Center , EPosition.Bottom) ;
 		
 		
 		// Subscribed before Load so the handler is attached when loading finishes.
-		배너.OnAdLoaded += MyCustom_OnAdLoadedEvent ;
+		banner.OnAdLoaded += MyCustom_OnAdLoadedEvent ;
 		
-		배너.Create () ;
+		banner.Create () ;
 		 
 		 AdmobManager.Load("Banner_1") ; 
  	}
@@ -74,12 +74,12 @@ public class AdmobTestUI : MonoBehaviour {
 			return;		
 		}		
 		 
-		InterstitialAd 전면 = AdmobManager.PrepareInterstitialAd( "Interstitial_1" ) ; 
+		InterstitialAd interstitial = AdmobManager.PrepareInterstitialAd( "Interstitial_1" ) ; 
 		 
-		전면.AdUnitId = "ca-app-pub-0000000000000000/INTERSTITIAL_AD_UNIT_ID";
+		interstitial.AdUnitId = "ca-app-pub-0000000000000000/INTERSTITIAL_AD_UNIT_ID";
 		  
-		전면.Create() ; 
-		전면.Load() ; 
+		interstitial.Create() ; 
+		interstitial.Load() ; 
 	}
 	
 	void interstitial_show()
@@ -88,11 +88,11 @@ public class AdmobTestUI : MonoBehaviour {
 			return;		
 		}		
 		// Expects interstitial_Ads to have prepared "Interstitial_1" first.
-		InterstitialAd 전면 = AdmobManager.Get<InterstitialAd>( "Interstitial_1" ) ; 
-		 전면.Show() ; 
+		InterstitialAd interstitial = AdmobManager.Get<InterstitialAd>( "Interstitial_1" ) ; 
+		 interstitial.Show() ; 
 		
 	}
-	static int freqency_sets = 4 ;
+	static int frequency_count = 4 ;
 	void Show_iads_f()
 	{
 		if (!isEnable) {
@@ -100,15 +100,15 @@ public class AdmobTestUI : MonoBehaviour {
 		}		
 		// The counter starts at 4, so the first call shows the ad, then every fourth call after
 		// (1st, 5th, 9th). Being static, all instances share it.
-		if( freqency_sets >= 3 )
+		if( frequency_count >= 3 )
 		{
-			freqency_sets = 0 ;
+			frequency_count = 0 ;
 			
-				InterstitialAd 전면 = AdmobManager.Get<InterstitialAd>( "Interstitial_1" ) ; 
-				전면.Show() ; 				
+				InterstitialAd interstitial = AdmobManager.Get<InterstitialAd>( "Interstitial_1" ) ; 
+				interstitial.Show() ; 				
 		}else
 		{
-			freqency_sets ++ ;
+			frequency_count ++ ;
 		}
 		
 	}
