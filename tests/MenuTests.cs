@@ -7,14 +7,14 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The jobs of the Home and Garage screens, the ads and the info panel, played through the
+/// What the Home and Garage screens, the ads and the info panel do, played through the
 /// example's scenes and commands as a player would.
 /// </summary>
-public class JobTests
+public class MenuTests
 {
 	readonly StringWriter output = new StringWriter();
 
-	public JobTests()
+	public MenuTests()
 	{
 		PlayerPrefs.DeleteAll();
 		LBAndAchScript.isSignedIn = false;
